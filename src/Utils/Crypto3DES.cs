@@ -51,7 +51,7 @@ namespace Utils {
         public string Decrypt3DES(string strString) {
             var bb = Convert.FromBase64String(strString);
             var bDe = Decrypt3DESBytes(bb);
-            return Encoding.GetString(bDe);
+            return Encoding.GetString(bDe).TrimEnd('\0');
         }
     }
 

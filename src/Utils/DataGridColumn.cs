@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using System.Data.Common;
 using System.Net.Mail;
 using System.Security.Cryptography;
-using VO;
 using DBMapper;
 
 
