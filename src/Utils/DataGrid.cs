@@ -140,7 +140,7 @@ namespace Utils
         /// <summary>
         /// The text a cell shows for the value
         /// </summary>
-        public static string DisplayText(DataGridColumn col, object value)
+        static string DisplayText(DataGridColumn col, object value)
         {
             if (col.ToStringConverter != null) return col.ToStringConverter(value, col.Format);
             var titles = Titles(col);
@@ -221,17 +221,26 @@ namespace Utils
             return Convert.ChangeType(text, underlying ?? type);
         }
 
-        public bool Delete(object item, ref string error)
+        /// <summary>
+        /// False with the handler's message where it refuses the change
+        /// </summary>
+        static bool Raise(DataGridItemEvent handler, object item, ref string error)
         {
             try
             {
-                OnItemDelete?.Invoke(item);
+                handler?.Invoke(item);
+                return true;
             }
             catch (Exception ex)
             {
                 error = ex.Message;
                 return false;
             }
+        }
+
+        public bool Delete(object item, ref string error)
+        {
+            if (!Raise(OnItemDelete, item, ref error)) return false;
             Items.Remove((T)item);
             ItemIndex.Delete(item);
             return true;
@@ -256,15 +265,7 @@ namespace Utils
                     return false;
                 }
             }
-            try
-            {
-                OnItemSave?.Invoke(NewItem);
-            }
-            catch (Exception ex)
-            {
-                error = ex.Message;
-                return false;
-            }
+            if (!Raise(OnItemSave, NewItem, ref error)) return false;
             Items.Add((T)NewItem);
             SetNewItemMode(false);
             return true;
