@@ -98,14 +98,14 @@ namespace Utils.Tests
 
                 form.RefreshStep = 5;
                 progress.Progress(5);
-                progress.Message("five");
+                progress.Message("{five}");
                 progress.Progress(6);
                 progress.Message("six");
-                Assert.Equal("five", text.Text);
+                Assert.Equal("{five}", text.Text);
 
-                progress.Title("Done");
+                progress.Title("Done {all}");
                 progress.Progress(10);
-                Assert.Equal("Done", form.Text);
+                Assert.Equal("Done {all}", form.Text);
                 Assert.False(stop.Enabled);
                 Assert.True(close.Enabled);
                 Assert.True(progress.Abort());

@@ -52,7 +52,7 @@ namespace Utils.UI
         public void SetTitle(String title, params Object[] args)
         {
             // В строку
-            this.Text = args == null ? title : String.Format(title, args);
+            this.Text = args == null || args.Length == 0 ? title : String.Format(title, args);
             Application.DoEvents();
         }
 
@@ -63,7 +63,7 @@ namespace Utils.UI
         /// <param name="args">Параметры форматирования</param>
         public void SetText(String text, params Object[] args)
         {
-            this.lblTitle.Text = args == null ? text : String.Format(text, args);
+            this.lblTitle.Text = args == null || args.Length == 0 ? text : String.Format(text, args);
             Application.DoEvents();
         }
 
@@ -89,9 +89,9 @@ namespace Utils.UI
         /// <param name="max">Максимально возможное значение прогрессора</param>
         public void SetRange(int min, int max)
         {
-            this.pbProgress.Value = min;
             this.pbProgress.Minimum = min;
             this.pbProgress.Maximum = max;
+            this.pbProgress.Value = min;
             Application.DoEvents();
         }
         /// <summary>
@@ -116,9 +116,9 @@ namespace Utils.UI
         /// <param name="max">Максимально возможное значение подпрогрессора</param>
         public void SetSubRange(int min, int max)
         {
-            this.subProgress.Value = min;
             this.subProgress.Minimum = min;
             this.subProgress.Maximum = max;
+            this.subProgress.Value = min;
             Application.DoEvents();
         }
         /// <summary>
