@@ -37,11 +37,13 @@ namespace Utils
             indent_ = (uint)(indent_ - step);
         }
 
+        // Both are read by FuncStart and FuncEnd: frame 0 is the getter, 1 FuncStart or FuncEnd,
+        // 2 the traced method and 3 its caller.
         public static string MethodName
         {
             get
             {
-                StackFrame stackFrame = new StackFrame();
+                StackFrame stackFrame = new StackFrame(2);
                 System.Reflection.MethodBase method = stackFrame.GetMethod();
                 return method.Name;
             }
@@ -51,7 +53,7 @@ namespace Utils
             get
             {
                 StackTrace s = new StackTrace();
-                StackFrame stackFrame = s.GetFrame(1);
+                StackFrame stackFrame = s.GetFrame(3);
                 System.Reflection.MethodBase method = stackFrame.GetMethod();
                 return method.Name;
             }
@@ -108,10 +110,16 @@ namespace Utils
         public static void FileLog(string s, string path)
         {
             if (mut_ != null) mut_.WaitOne();
-            // Example line: "03/05/2020 02:05 PM\tmessage\r\n".
-            string s1 = string.Format("{0} {1}\t{2}\r\n", DTime.ToMMddyyyy(DateTime.Now.Date, "/"), DTime.ToPM_AM_Time(DateTime.Now.TimeOfDay), s);
-            File.AppendAllText(path, s1);
-            if (mut_ != null) mut_.ReleaseMutex();
+            try
+            {
+                // Example line: "03/05/2020 02:05 PM\tmessage\r\n".
+                string s1 = string.Format("{0} {1}\t{2}\r\n", DTime.ToMMddyyyy(DateTime.Now.Date, "/"), DTime.ToPM_AM_Time(DateTime.Now.TimeOfDay), s);
+                File.AppendAllText(path, s1);
+            }
+            finally
+            {
+                if (mut_ != null) mut_.ReleaseMutex();
+            }
         }
 
         public static void Trace(string s)

@@ -5,6 +5,7 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Text.RegularExpressions;
+using System.Threading;
 using System.Threading.Tasks;
 using Xunit;
 
@@ -70,6 +71,13 @@ namespace Utils.Tests
             Parallel.For(0, 40, i => Logger.Log("line " + i));
             var lines = File.ReadAllLines(Logger.Path);
             Assert.Equal(40, lines.Select(l => l.Split('\t')[1]).Distinct().Count());
+
+            Logger.Path = folder_;
+            Assert.ThrowsAny<Exception>(() => Logger.Log("a folder takes no lines"));
+            Logger.Path = Path.Combine(folder_, "threads.log");
+            var other = new Thread(() => Logger.Log("after a failed append")) { IsBackground = true };
+            other.Start();
+            Assert.True(other.Join(5000));
         }
 
         [Fact]
@@ -91,9 +99,10 @@ namespace Utils.Tests
                 Trace.Listeners.Remove(listener);
             }
             var lines = text.ToString().Split(new[] { Environment.NewLine }, StringSplitOptions.None);
-            Assert.Contains(" called by ", lines[0]);
+            var traced = MethodBase.GetCurrentMethod().Name;
+            Assert.StartsWith(traced + " called by ", lines[0]);
             Assert.Equal(new string(' ', Trace.IndentSize) + "cat: inside", lines[1]);
-            Assert.StartsWith("End of ", lines[2]);
+            Assert.Equal("End of " + traced, lines[2]);
             Assert.Equal("outside", lines[3]);
             Assert.Empty(seen_);
         }
