@@ -103,7 +103,7 @@ namespace Utils {
                     bb = o as byte[];
                     type = (byte)DbType.Object;
                 } else if (o.GetType() == typeof(string)) {
-                    bb = Encoding.ASCII.GetBytes(o as string);
+                    bb = Encoding.UTF8.GetBytes(o as string);
                     type = (byte)DbType.String;
                 } else if (o.GetType() == typeof(System.DateTime)) {
                     bb = BitConverter.GetBytes(((DateTime)o).Ticks);
@@ -198,7 +198,7 @@ namespace Utils {
                         if (b == null || b.Length == 0) {
                             o = "";
                         } else {
-                            o = Encoding.ASCII.GetString(b);
+                            o = Encoding.UTF8.GetString(b);
                         }
                         break;
                     case DbType.DateTime:

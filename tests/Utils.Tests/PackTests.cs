@@ -85,14 +85,14 @@ namespace Utils.Tests
         [Fact]
         public void Records_PackAndUnpack()
         {
-            var rec = new Record() { { "id", 5 }, { "name", "Lamp" }, { "note", null } };
+            var rec = new Record() { { "id", 5 }, { "name", "L\u00e4mp" }, { "note", null } };
             var copy = new Record();
             Assert.True(Pack.UnpackRecord(copy, Pack.PackRecord(rec)));
             Assert.Equal(rec, copy);
             Record typed;
             Assert.True(Pack.UnpackRecord(out typed, Pack.PackRecord(rec, "name")));
             Assert.Equal(new[] { "name" }, typed.keys());
-            Assert.Equal("Lamp", typed.get("name"));
+            Assert.Equal("L\u00e4mp", typed.get("name"));
             Assert.Null(typed.get("id"));
 
             var list = Pack.UnpackRecordList<Record>(Pack.PackRecordList(new[] { rec, new Record() { { "id", 6 }, { "name", "Desk" }, { "note", "x" } } }));
