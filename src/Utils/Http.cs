@@ -71,6 +71,8 @@ namespace Utils
                     Logger.Log(s1);
                 }
             }
+            // Closing the reader closes the response stream, which frees the connection.
+            sr.Close();
             if (r.StatusCode == HttpStatusCode.OK)
             {
                 res = true;
