@@ -162,6 +162,7 @@ public class DTime
             {
                 int hh = Convert.ToInt32(s.Substring(0, 2));
                 if (hh != 12 && s.Contains("PM")) hh += 12;
+                else if (hh == 12 && s.Contains("AM")) hh = 0;
                 // Keeps the hour below 24 for the TimeSpan constructor. Example: "13:00 PM"
                 // becomes 25, then 1.
                 hh %= 24;
