@@ -26,6 +26,11 @@ namespace Utils
             dlg.Text = data.Title;
 
             dlg.ShowDialog();
+            // The closed dialog stops listening, so the grid can be opened again.
+            data.NewItemModeChanged -= dlg.data__NewItemModeChanged;
+            data.OnCellBound -= dlg.data__OnCellBound;
+            data.OnInit -= dlg.data__OnInit;
+            dlg.Dispose();
         }
 
         public void Init(IDataGrid data)

@@ -121,6 +121,9 @@ namespace Utils.Tests
             Assert.Equal(new object[] { books, books, books }, updated);
             Assert.Equal("Desk", Assert.Single(saved).GetType().GetProperty("Name").GetValue(saved[0]));
             Assert.Equal(new[] { "Books", "Desk" }, data.Items.Select(p => p.Name));
+
+            Ui.Run(() => DataGridDialog.Open(data), Ui.On<DataGridDialog>(dlg => { Click(dlg, "tbNewItem"); Click(dlg, "tbCancelItem"); dlg.Close(); }));
+            Assert.Equal(2, data.Items.Count);
         }
 
         [Fact]
