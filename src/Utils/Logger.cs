@@ -37,7 +37,7 @@ namespace Utils
             indent_ = (uint)(indent_ - step);
         }
 
-        // Both are read by FuncStart and FuncEnd: frame 0 is the getter, 1 FuncStart or FuncEnd,
+        // Read by FuncStart (both) and FuncEnd (MethodName): frame 0 is the getter, 1 FuncStart or FuncEnd,
         // 2 the traced method and 3 its caller.
         public static string MethodName
         {
